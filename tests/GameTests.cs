@@ -46,6 +46,7 @@ public class GameTests
         Input.PressKey(KeyCode.Menu);
         Run(0.02f);
         Assert.False(this.game.showMainMenu);
+        Assert.InRange(this.menu.transform.localScale.x, 0.5f, 0.99f);
 
         // Once hidden, the menu is deactivated and shown again from scale 0.
         Run(0.5f);

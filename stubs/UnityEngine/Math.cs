@@ -162,29 +162,11 @@ namespace UnityEngine
         /// </summary>
         public static Quaternion LookRotation(Vector3 forward)
         {
+            // With up leaning to Vector3.up there is no roll: a pitch, then a yaw.
             Vector3 f = forward.normalized;
-            Vector3 r = Vector3.Cross(Vector3.up, f).normalized;
-            Vector3 u = Vector3.Cross(f, r);
-
-            // Columns r, u, f form the rotation matrix.
-            float trace = r.x + u.y + f.z;
-            if (trace > 0)
-            {
-                float s = (float)Math.Sqrt(trace + 1) * 2;
-                return new Quaternion((u.z - f.y) / s, (f.x - r.z) / s, (r.y - u.x) / s, 0.25f * s);
-            }
-            if (r.x > u.y && r.x > f.z)
-            {
-                float s = (float)Math.Sqrt(1 + r.x - u.y - f.z) * 2;
-                return new Quaternion(0.25f * s, (u.x + r.y) / s, (f.x + r.z) / s, (u.z - f.y) / s);
-            }
-            if (u.y > f.z)
-            {
-                float s = (float)Math.Sqrt(1 + u.y - r.x - f.z) * 2;
-                return new Quaternion((u.x + r.y) / s, 0.25f * s, (f.y + u.z) / s, (f.x - r.z) / s);
-            }
-            float sz = (float)Math.Sqrt(1 + f.z - r.x - u.y) * 2;
-            return new Quaternion((f.x + r.z) / sz, (f.y + u.z) / sz, 0.25f * sz, (r.y - u.x) / sz);
+            float pitch = -(float)Math.Asin(Math.Clamp(f.y, -1f, 1f));
+            float yaw = (float)Math.Atan2(f.x, f.z);
+            return Euler(new Vector3(pitch / degToRad, yaw / degToRad, 0));
         }
 
         /// <summary>
