@@ -63,8 +63,7 @@ namespace UnityEngine
             }
             foreach (var behaviour in Behaviours())
             {
-                Camera camera = behaviour ? behaviour.GetComponent<Camera>() : null;
-                if (Live(behaviour) && camera != null && camera.enabled)
+                if (Live(behaviour) && behaviour.GetComponent<Camera>() is Camera camera && camera.enabled)
                     behaviour.Send("OnPostRender");
             }
 
@@ -101,6 +100,7 @@ namespace UnityEngine
             GL.Drawn.Clear();
             Time.time = 0;
             Time.deltaTime = 0;
+            // Twice: no key pressed, none down.
             Input.NextFrame();
             Input.NextFrame();
             Application.isEditor = false;
