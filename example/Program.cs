@@ -96,6 +96,7 @@ public static class Program
         var clock = Stopwatch.StartNew();
         int frames = (int)Math.Round(seconds / FrameTime);
         string choice = null;
+        GameObject middle = null;
         for (int frame = 1; frame <= frames && !Engine.Quitting; frame++)
         {
             string line;
@@ -125,10 +126,12 @@ public static class Program
 
             Engine.Frame(FrameTime);
 
-            // The wave's middle sphere is lifted once Wave has made its spheres.
-            GameObject middle = Engine.Objects.First(o => o.name == "Sphere" && o.transform.position.x == 0);
+            // The wave's middle sphere is found and lifted once Wave has made its spheres.
             if (frame == 1)
+            {
+                middle = Engine.Objects.First(o => o.name == "Sphere" && o.transform.position.x == 0);
                 middle.transform.position = new Vector3(0, 5, 0);
+            }
 
             if (frame % 50 == 0)
             {
