@@ -25,12 +25,10 @@ public class Game : MonoBehaviour
 
     void MainMenu_AnimationDone(object sender, System.EventArgs e)
     {
-        // When the menu finishes hiding, its object is deactivated and showMainMenu is set back to
-        // true.
+        // When the menu finishes hiding, its object is deactivated.
         if (!showMainMenu)
         {
             mainMenu.gameObject.SetActive(false);
-            showMainMenu = true;
         }
         if (state == "Play")
             Debug.Log("Play");

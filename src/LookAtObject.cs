@@ -100,7 +100,7 @@ public class LookAtObject : MonoBehaviour
             return;
         }
 
-        if (Application.isEditor && !Application.isLoadingLevel && !enableInEditor)
+        if (Application.isEditor && !Application.isPlaying && !enableInEditor)
             return;
 
         dir = (targetObject.transform.position - (transform.position + positionAdjust));
@@ -133,9 +133,10 @@ public class LookAtObject : MonoBehaviour
             }
 
             cDist = Vector3.Distance(gameObject.transform.position, targetObject.transform.position);
-            // Distance is clamped to the range then divided by To; with To 20, a distance of 10
-            // gives 0.5 normalized time. To must not be zero.
-            cDist = Misc.LimitValue(cDist, animationDistanceRangeFrom, animationDistanceRangeTo) / animationDistanceRangeTo;
+            // Distance is clamped to the range, then its offset from From is divided by the span;
+            // with From 5 and To 25, a distance of 15 gives 0.5 normalized time. From and To must
+            // differ.
+            cDist = (Misc.LimitValue(cDist, animationDistanceRangeFrom, animationDistanceRangeTo) - animationDistanceRangeFrom) / animationDistanceRange;
             distanceAnimationController.Play(animationByDistanceState, 0, cDist);
         }
     }

@@ -34,11 +34,13 @@ public class TextureBlendAnimation : MonoBehaviour
 
     private void LateUpdate()
     {
-        // The level list is resized to match the texture list, which may change in the inspector.
+        // The level list is resized to match the texture list, which may change in the inspector,
+        // and the levels are computed again.
         if (textures.Count != this.texLevels.Count)
         {
             this.texLevels.Clear();
             this.texLevels.AddRange(new float[textures.Count]);
+            this.prevBlendPosition = -1.0f;
         }
         if (hasRendTex && !hasTargetTexture &&  !(this.rendTex.width == this.texWidth) | !(this.rendTex.height == this.texHeight) && this.rendTex)
         {
@@ -165,6 +167,8 @@ public class TextureBlendAnimation : MonoBehaviour
             this.cam.targetTexture = null;
             if (Application.isEditor)
                 DestroyImmediate(this.rendTex);
+            else
+                Destroy(this.rendTex);
 
             rendTex = null;
         }
@@ -174,6 +178,10 @@ public class TextureBlendAnimation : MonoBehaviour
         {
             if (cam.targetTexture != null)
                 cam.targetTexture = null;
+            if (Application.isEditor)
+                DestroyImmediate(cam);
+            else
+                Destroy(cam);
             cam = null;
         }
 

@@ -27,7 +27,7 @@ public class GameTests
     }
 
     [Fact]
-    public void MenuShowsAfterTwoSecondsAndMHidesAndShowsItAgain()
+    public void MenuShowsAfterTwoSecondsAndMHidesAndShowsIt()
     {
         Run(1.9f);
         Assert.False(this.menu.IsVisible);
@@ -48,10 +48,14 @@ public class GameTests
         Assert.False(this.game.showMainMenu);
         Assert.InRange(this.menu.transform.localScale.x, 0.5f, 0.99f);
 
-        // Once hidden, the menu is deactivated and shown again from scale 0.
-        Run(0.5f);
+        // Once hidden, the menu is deactivated and stays so until M shows it again from scale 0.
+        Run(1);
+        Assert.False(this.menu.gameObject.activeSelf);
+        Assert.False(this.menu.IsVisible);
+
+        Input.PressKey(KeyCode.M);
+        Run(0.1f);
         Assert.True(this.menu.IsVisible);
-        Assert.True(this.menu.inAnimation);
         Assert.InRange(this.menu.transform.localScale.x, 0, 0.5f);
     }
 

@@ -41,10 +41,10 @@ public class LookAtObjectTests
     }
 
     [Theory]
-    [InlineData(2, 0.25f)]
-    [InlineData(10, 0.5f)]
+    [InlineData(2, 0)]
+    [InlineData(10, 0.3333f)]
     [InlineData(30, 1)]
-    public void DistanceClampedToTheRangeOverToIsTheAnimatorTime(float distance, float time)
+    public void DistanceClampedToTheRangeAndMappedOverItIsTheAnimatorTime(float distance, float time)
     {
         Animator animator = this.obj.AddComponent<Animator>();
         this.look.animationByDistance = true;
@@ -69,16 +69,17 @@ public class LookAtObjectTests
     }
 
     [Theory]
-    [InlineData(false)]
-    [InlineData(true)]
-    public void EnableInEditorGovernsItInTheEditor(bool enableInEditor)
+    [InlineData(false, false)]
+    [InlineData(true, false)]
+    [InlineData(false, true)]
+    public void EnableInEditorGovernsItInTheEditorOutsidePlayMode(bool enableInEditor, bool playing)
     {
         Application.isEditor = true;
-        Application.isPlaying = false;
+        Application.isPlaying = playing;
         this.look.enableInEditor = enableInEditor;
         this.target.transform.position = new Vector3(-10, 1, 0);
         this.obj.SetActive(true);
         Engine.Frame(0.02f);
-        ScriptTests.AssertNear(enableInEditor ? new Vector3(-1, 0, 0) : Vector3.forward, this.Forward);
+        ScriptTests.AssertNear(enableInEditor || playing ? new Vector3(-1, 0, 0) : Vector3.forward, this.Forward);
     }
 }

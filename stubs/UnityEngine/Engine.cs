@@ -105,7 +105,6 @@ namespace UnityEngine
             Input.NextFrame();
             Application.isEditor = false;
             Application.isPlaying = true;
-            Application.isLoadingLevel = false;
             Quitting = false;
         }
     }
@@ -153,7 +152,6 @@ namespace UnityEngine
         // The host may set these to run edit mode.
         public static bool isEditor { get; set; }
         public static bool isPlaying { get; set; } = true;
-        public static bool isLoadingLevel { get; set; }
 
         public static void Quit()
         {
