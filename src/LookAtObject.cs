@@ -115,8 +115,8 @@ public class LookAtObject : MonoBehaviour
 
         if (animationByDistance)
         {
-            // Outside play mode OnEnable may not have prepared the animator, so it is set up again
-            // here.
+            // Outside play mode OnEnable may not have prepared the animator and the span, so they
+            // are set up again here.
             if (!Application.isPlaying)
             {
                 if (animationByDistance && distanceAnimationController == null)
@@ -130,6 +130,7 @@ public class LookAtObject : MonoBehaviour
                     distanceAnimationController.speed = 0;
                     distanceAnimationController.Play(animationByDistanceState, 0, 0);
                 }
+                animationDistanceRange = Mathf.Abs(animationDistanceRangeTo-animationDistanceRangeFrom);
             }
 
             cDist = Vector3.Distance(gameObject.transform.position, targetObject.transform.position);
