@@ -126,20 +126,20 @@ namespace Unity.JalvoDor.Utils
             var sep = CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator;
             char sepChar = sep[0];
 
-            string valcID = Misc.GetCurCultureNumberString(val);
+            string cultureVal = Misc.GetCurCultureNumberString(val);
 
-            int first = valcID.IndexOf(sepChar);
+            int first = cultureVal.IndexOf(sepChar);
             // Only text before a second decimal separator is kept, e.g. "1.5.3" parses as 1.5
             // where the separator is ".".
-            int next = valcID.IndexOf(sepChar, first + 1);
+            int next = cultureVal.IndexOf(sepChar, first + 1);
 
             if (next > 0)
             {
-                valcID = valcID.Substring(0, next);
+                cultureVal = cultureVal.Substring(0, next);
             }
 
             double result = 0;
-            if (double.TryParse(valcID, NumberStyles.Float, CultureInfo.CurrentCulture.NumberFormat, out result))
+            if (double.TryParse(cultureVal, NumberStyles.Float, CultureInfo.CurrentCulture.NumberFormat, out result))
             {
                 return (float)result;
             }
@@ -289,7 +289,7 @@ namespace Unity.JalvoDor.Utils
             double dVal = 0;
 
             // Convert.ToInt32 rounds halves to even and throws above the int range.
-            if (double.TryParse(sval, NumberStyles.Integer, CultureInfo.CurrentCulture.DateTimeFormat, out dVal))
+            if (double.TryParse(sval, NumberStyles.Integer, CultureInfo.CurrentCulture.NumberFormat, out dVal))
             {
                 return Convert.ToInt32(dVal);
             }
@@ -738,11 +738,7 @@ namespace Unity.JalvoDor.Utils
 
             for (int i = 0; i < data.Length; i++)
             {
-
-                byte val1 = HexStringToByte(val.Substring(i * 2, 2));
-
-                data[i] = val1;
-
+                data[i] = HexStringToByte(val.Substring(i * 2, 2));
             }//for i
 
             return data;
@@ -764,10 +760,10 @@ namespace Unity.JalvoDor.Utils
                 val = "0" + val;
             }
 
-            byte bVal = GetHexByte(val[1]);
-            byte bVal1 = Convert.ToByte(GetHexByte(val[0]) << 4);
+            byte lowNibble = GetHexByte(val[1]);
+            byte highNibble = Convert.ToByte(GetHexByte(val[0]) << 4);
 
-            return Convert.ToByte(bVal1 | bVal);
+            return Convert.ToByte(highNibble | lowNibble);
 
         }
 
@@ -776,10 +772,10 @@ namespace Unity.JalvoDor.Utils
         /// </summary>
         public static string ByteToHexString(byte val)
         {
-            byte bVal = Convert.ToByte(val & 0x00F);
-            byte bVal1 = Convert.ToByte((val & 0x0F0) >> 4);
+            byte lowNibble = Convert.ToByte(val & 0x00F);
+            byte highNibble = Convert.ToByte((val & 0x0F0) >> 4);
 
-            return new string(new char[] { GetHexChar(bVal1), GetHexChar(bVal) });
+            return new string(new char[] { GetHexChar(highNibble), GetHexChar(lowNibble) });
 
         }
 
