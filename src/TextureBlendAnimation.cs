@@ -30,7 +30,7 @@ public class TextureBlendAnimation : MonoBehaviour
 
     RenderTexture rendTex;
     bool hasRendTex = false;
-    bool isDisableing = false;
+    bool isDisabling = false;
 
     private void LateUpdate()
     {
@@ -42,7 +42,7 @@ public class TextureBlendAnimation : MonoBehaviour
             this.texLevels.AddRange(new float[textures.Count]);
             this.prevBlendPosition = -1.0f;
         }
-        if (hasRendTex && !hasTargetTexture &&  !(this.rendTex.width == this.texWidth) | !(this.rendTex.height == this.texHeight) && this.rendTex)
+        if (hasRendTex && !hasTargetTexture && (this.rendTex.width != this.texWidth || this.rendTex.height != this.texHeight) && this.rendTex)
         {
             this.cam.targetTexture = null;
             DestroyImmediate(this.rendTex);
@@ -55,7 +55,7 @@ public class TextureBlendAnimation : MonoBehaviour
             this.prevBlendPosition = blendPosition;
             // Each texture owns an equal share of blendPosition; with four textures the step is
             // 0.25.
-            float step = (1 / (float)(this.textures.Count));
+            float step = 1.0f / this.textures.Count;
 
             for (int i = 0; i < textures.Count; i++)
             {
@@ -140,9 +140,9 @@ public class TextureBlendAnimation : MonoBehaviour
     {
         if (Application.isEditor)
         {
-            isDisableing = true;
+            isDisabling = true;
             OnDestroy();
-            isDisableing = false;
+            isDisabling = false;
         }
 
     }
@@ -150,7 +150,7 @@ public class TextureBlendAnimation : MonoBehaviour
     void OnDestroy()
     {
         // Skipped while the disable path is calling this method.
-        if (isDisableing)
+        if (isDisabling)
             return;
         if (texMat != null)
         {
