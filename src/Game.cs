@@ -53,7 +53,7 @@ public class Game : MonoBehaviour
         }
 
 	    // The menu opens automatically once, after two seconds of play time.
-	    if (this.firstMenu & Time.time > 2)
+	    if (this.firstMenu && Time.time > 2)
         {
             this.firstMenu = false;
             if (!showMainMenu)

@@ -92,7 +92,7 @@ public class LookAtObject : MonoBehaviour
         {
             // In the editor outside play mode the target can be assigned later, so presence is
             // re-checked here.
-            if (Application.isEditor & !Application.isPlaying)
+            if (Application.isEditor && !Application.isPlaying)
             {
                 hasTargetObject = targetObject != null;
             }

@@ -42,7 +42,7 @@ public class SleepEx : MonoBehaviour
 
 
         // Once constraints are cleared the body is awake, so later collisions are ignored.
-        if (GetComponent<Rigidbody>().constraints != 0)
+        if (GetComponent<Rigidbody>().constraints != RigidbodyConstraints.None)
         {
             Rigidbody otherBody = coll.collider.GetComponent<Rigidbody>();
             // Impact is the other body's mass times its speed; a collider without a rigidbody
@@ -53,13 +53,13 @@ public class SleepEx : MonoBehaviour
             if (coll.collider.tag == "Activate")
             {
                 GetComponent<Rigidbody>().WakeUp();
-                GetComponent<Rigidbody>().constraints =  0;
+                GetComponent<Rigidbody>().constraints = RigidbodyConstraints.None;
                 rb.AddForce(collitsionForce, ForceMode.Impulse);
             }
             else if (impact >= wakeImpactStrength)
             {
                 GetComponent<Rigidbody>().WakeUp();
-                GetComponent<Rigidbody>().constraints = 0;
+                GetComponent<Rigidbody>().constraints = RigidbodyConstraints.None;
             }
 
         }
